@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class ComprobadorInicio : MonoBehaviour
+{
+    void Awake()
+    {
+    }
+
+    void Start()
+    {
+    }
+
+    void Update()
+    {
+    }
+}

@@ -1,0 +1,24 @@
+/*
+ * Polls cross-platform axes and buttons once per physics step into public fields that
+ * PlayerMovement reads. PlayerMovement clears saltoValue after a jump, and PlayerSalud zeroes the
+ * axes and disables polling while the player is stunned.
+ */
+using UnityEngine;
+using UnityStandardAssets.CrossPlatformInput;
+
+public class PlayerInputs : MonoBehaviour {
+
+	public float horizontal;
+	public float vertical;
+	public bool fire1;
+	public bool saltoValue;
+	
+	void FixedUpdate () {
+		horizontal = CrossPlatformInputManager.GetAxis("Horizontal");
+		vertical = CrossPlatformInputManager.GetAxis("Vertical");
+		fire1 = CrossPlatformInputManager.GetButton("Golpe");
+		saltoValue = CrossPlatformInputManager.GetButtonDown("Salta");
+
+	}
+
+}
