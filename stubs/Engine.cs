@@ -186,16 +186,19 @@ namespace UnityEngine
             g.transform.parent?.children.Remove(g.transform);
         }
 
-        // Copies the whole hierarchy with its components' public fields; references into the
-        // original's hierarchy point at the copies. The copy is in play and wakes at once.
+        // Copies the whole hierarchy with its components' fields (a script's public ones, all of an
+        // engine component's); references into the original's hierarchy point at the copies.
+        // The copy is in play and wakes at once.
         internal static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
         {
             GameObject source = original is GameObject g ? g : ((Component)original).gameObject;
             Dictionary<Object, Object> map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
             GameObject copy = Copy(source, null, map);
             foreach (var pair in map.Where(p => p.Key is Component && !(p.Key is Transform)).ToList())
-                foreach (FieldInfo f in pair.Key.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
-                    f.SetValue(pair.Value, Remap(f.GetValue(pair.Key), map));
+                for (Type t = pair.Key.GetType(); t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
+                    foreach (FieldInfo f in t.GetFields(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly
+                        | (t.Assembly == typeof(Engine).Assembly ? BindingFlags.NonPublic : 0)))
+                        f.SetValue(pair.Value, Remap(f.GetValue(pair.Key), map));
             copy.transform.position = position;
             copy.transform.rotation = rotation;
             foreach (GameObject each in Tree(copy)) each.inPlay = true;
@@ -231,10 +234,22 @@ namespace UnityEngine
         static object Remap(object value, Dictionary<Object, Object> map)
         {
             if (value is Object o && map.TryGetValue(o, out Object mapped)) return mapped;
-            if (value is Array a && !(value is string))
+            if (value is Array a)
             {
                 Array copy = (Array)a.Clone();
                 for (int i = 0; i < copy.Length; i++) copy.SetValue(Remap(copy.GetValue(i), map), i);
+                return copy;
+            }
+            if (value is IList list)
+            {
+                IList copy = (IList)Activator.CreateInstance(list.GetType());
+                foreach (object item in list) copy.Add(Remap(item, map));
+                return copy;
+            }
+            if (value is IDictionary dictionary)
+            {
+                IDictionary copy = (IDictionary)Activator.CreateInstance(dictionary.GetType());
+                foreach (DictionaryEntry e in dictionary) copy.Add(e.Key, Remap(e.Value, map));
                 return copy;
             }
             return value;
