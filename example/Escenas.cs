@@ -41,6 +41,7 @@ public static class Escenas
 
 		GameObject config = Ui("PanelConfig", canvas);
 		PanelConfig panelConfig = config.AddComponent<PanelConfig>();
+		panelConfig.panelConfig = (RectTransform)config.transform;
 		MezcladorSonido mezcladorSonido = config.AddComponent<MezcladorSonido>();
 		mezcladorSonido.mezcladorMaster = mezclador;
 		panelConfig.volumenMusica = Barra("SliderMusica", config.transform, -80, 0, mezcladorSonido.SetMusicaVolumen);

@@ -53,11 +53,13 @@ public static class Program
 			Button boton = Object.FindObjectsOfType<Button>().FirstOrDefault(b => b.name == nombre);
 			if(boton == null) System.Console.WriteLine("no hay boton activo: " + nombre);
 			else boton.onClick.Invoke();
+			Engine.Step();
 			break;
 		case "slide":
 			Slider barra = Object.FindObjectsOfType<Slider>().FirstOrDefault(s => s.name == nombre);
 			if(barra == null) System.Console.WriteLine("no hay slider activo: " + nombre);
 			else barra.value = valor;
+			Engine.Step();
 			break;
 		case "show": System.Console.Write(Pantalla()); break;
 		default: System.Console.WriteLine("comando desconocido: " + orden); break;
