@@ -28,6 +28,8 @@ public static class Program
 		return 0;
 	}
 
+	static readonly string[] Ejes = { "Horizontal", "Vertical" }, Botones = { "Golpe", "Salta", "Continua" };
+
 	public static void Comando(string linea){
 		string[] partes = linea.Trim().Split(' ', 2);
 		string orden = partes[0], resto = partes.Length > 1 ? partes[1] : "";
@@ -37,6 +39,11 @@ public static class Program
 		if((orden == "axis" || orden == "slide") && espacio > 0){
 			nombre = resto.Substring(0, espacio);
 			float.TryParse(resto.Substring(espacio + 1), NumberStyles.Float, CultureInfo.InvariantCulture, out valor);
+		}
+		bool eje = orden == "axis", pulsador = orden == "hold" || orden == "release" || orden == "press";
+		if((eje && !Ejes.Contains(nombre)) || (pulsador && !Botones.Contains(nombre))){
+			System.Console.WriteLine("no hay " + (eje ? "eje" : "boton virtual") + ": " + nombre);
+			return;
 		}
 		switch(orden){
 		case "": break;
