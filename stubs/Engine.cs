@@ -31,7 +31,11 @@ namespace UnityEngine
         // Forgets every scene, object, timer and input: a fresh engine for the next run.
         public static void Reset()
         {
-            foreach (GameObject g in objects) g.destroyed = true;
+            foreach (GameObject g in objects)
+            {
+                g.destroyed = true;
+                foreach (Component c in g.components) c.destroyed = true;
+            }
             scenes.Clear(); objects.Clear(); toStart.Clear(); coroutines.Clear(); toDestroy.Clear(); loading.Clear();
             Physics.contacts.Clear();
             sceneIndex = sceneToLoad = -1;
