@@ -191,7 +191,9 @@ public static class Escenas
 		CapsuleCollider capsula = cuerpo.AddComponent<CapsuleCollider>();
 		capsula.center = new Vector3(0, 1, 0);
 		capsula.radius = 0.4f;
-		cuerpo.AddComponent<Animator>().AddEvent("Attack", "OpenDamageCollider");
+		Animator animador = cuerpo.AddComponent<Animator>();
+		animador.AddEvent("Attack", "OpenDamageCollider");
+		animador.AddFinalState("muerto");  // de la muerte no se sale: ya no pega
 		AudioControl audio = cuerpo.AddComponent<AudioControl>();
 		audio.altavoz = cuerpo.AddComponent<AudioSource>();
 		audio.clipPasos = Clip("Pasos");

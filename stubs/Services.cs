@@ -126,8 +126,11 @@ namespace UnityEngine
     {
         readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
         readonly List<(string parameter, string function)> events = new List<(string, string)>();
+        readonly List<string> finalStates = new List<string>();
 
         public void AddEvent(string parameter, string function) { events.Add((parameter, function)); }
+        // A bool that the host ties to a state with no way out (death): while it holds, no clip plays.
+        public void AddFinalState(string parameter) { finalStates.Add(parameter); }
 
         public void SetFloat(string name, float value) { parameters[name] = value; }
         public void SetInteger(string name, int value) { parameters[name] = value; }
@@ -145,6 +148,7 @@ namespace UnityEngine
 
         void Fire(string parameter)
         {
+            if (finalStates.Any(GetBool)) return;
             foreach (var e in events.Where(e => e.parameter == parameter).ToList()) SendMessage(e.function);
         }
     }
