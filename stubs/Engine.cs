@@ -32,6 +32,7 @@ namespace UnityEngine
         public static void Reset()
         {
             foreach (GameObject g in objects) g.destroyed = true;
+            foreach (Component c in objects.SelectMany(g => g.components)) c.destroyed = true;
             scenes.Clear(); objects.Clear(); toStart.Clear(); coroutines.Clear(); toDestroy.Clear(); loading.Clear();
             Physics.contacts.Clear();
             sceneIndex = sceneToLoad = -1;
