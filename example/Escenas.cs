@@ -179,7 +179,11 @@ public static class Escenas
 		salud.damageClip = Clip("Herido");
 		salud.muerteClip = Clip("Muerte");
 		Ataque(jugador.AddComponent<PlayerAttack>(), 5);
-		Golpe<DoDamage>(jugador);
+		// Sin choques sólidos en el motor sustituto, un enemigo puede quedar encima del jugador:
+		// su golpe alcanza también ahí.
+		BoxCollider golpe = Golpe<DoDamage>(jugador).GetComponent<BoxCollider>();
+		golpe.center = new Vector3(0, 0, -0.3f);
+		golpe.size = new Vector3(1.2f, 1f, 1.2f);
 		Objeto("PuntoAgarrePlayer", jugador.transform, 0, 1, 0.4f);
 	}
 
