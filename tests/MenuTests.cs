@@ -6,10 +6,6 @@ using Xunit;
 
 public class MenuTests : PruebaJuego
 {
-	static float Mezclador(string parametro){
-		Escenas.mezclador.GetFloat(parametro, out float valor);
-		return valor;
-	}
 
 	[Fact]
 	public void M1_CargaElNivelTrasContinua(){

@@ -19,10 +19,6 @@ public class ObjetosTests : PruebaJuego
 		return Agarre.GetComponentsInChildren<Transform>().Skip(1).Select(t => t.name).ToArray();
 	}
 
-	static float Mezclador(string parametro){
-		Escenas.mezclador.GetFloat(parametro, out float v);
-		return v;
-	}
 
 	class Guardado { public int puntosGanados; }
 

@@ -66,6 +66,11 @@ public abstract class PruebaJuego : IDisposable
 		return Objeto<UnityEngine.UI.Text>(nombre).text;
 	}
 
+	protected static float Mezclador(string parametro){
+		Escenas.mezclador.GetFloat(parametro, out float valor);
+		return valor;
+	}
+
 	protected static GameObject[] Enemigos(){
 		return GameObject.FindGameObjectsWithTag("Enemigo");
 	}
