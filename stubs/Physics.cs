@@ -73,7 +73,6 @@ namespace UnityEngine
     public class Collision
     {
         public GameObject gameObject { get; internal set; }
-        public Collider collider { get; internal set; }
     }
 
     public static class Physics
@@ -135,7 +134,7 @@ namespace UnityEngine
         {
             Rigidbody body = to.attachedRigidbody, otherBody = other.attachedRigidbody;
             object argument = trigger ? (object)other
-                : new Collision { collider = other, gameObject = otherBody != null ? otherBody.gameObject : other.gameObject };
+                : new Collision { gameObject = otherBody != null ? otherBody.gameObject : other.gameObject };
             List<GameObject> targets = new List<GameObject> { to.gameObject };
             if (body != null && body.gameObject != to.gameObject) targets.Add(body.gameObject);
             foreach (MonoBehaviour b in targets.SelectMany(g => g.GetComponents<MonoBehaviour>()))
