@@ -3,7 +3,6 @@ using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.Purchasing;
-using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
@@ -24,14 +23,6 @@ public class ObjetosTests : PruebaJuego
 
 	int PuntosGuardados(){
 		return JsonUtility.FromJson<Guardado>(File.ReadAllText(Path.Combine(carpeta, "misdatos.dat"))).puntosGanados;
-	}
-
-	// Segundo arranque sobre la misma carpeta: el nivel con lo que haya guardado.
-	void Reanudar(){
-		Arrancar();
-		SceneManager.LoadScene(1);
-		Engine.Step();
-		Engine.Step();
 	}
 
 	[Fact]

@@ -46,6 +46,16 @@ public abstract class PruebaJuego : IDisposable
 		Arrancar();
 		EstadoJuego.estadoJuego.nivel = nivel;
 		EstadoJuego.estadoJuego.puntosGanados = puntos;
+		CargarEscena1();
+	}
+
+	// Un segundo arranque sobre la misma carpeta: "Escena1" con lo que haya guardado.
+	protected void Reanudar(){
+		Arrancar();
+		CargarEscena1();
+	}
+
+	static void CargarEscena1(){
 		SceneManager.LoadScene(1);
 		Engine.Step();
 		Engine.Step();
