@@ -91,6 +91,11 @@ public static class Program
 				s.WriteLine(etiqueta + " " + g.name + " " + g.transform.position + salud);
 			}
 		}
+		GameObject camara = GameObject.Find("Main Camera");
+		if(camara != null) s.WriteLine("camara " + camara.transform.position);
+		foreach(AudioSource a in Object.FindObjectsOfType<AudioSource>().Where(a => a.isPlaying)){
+			s.WriteLine("sonido " + a.name + ": " + a.clip.name);
+		}
 		foreach(string parametro in new[]{ "MusicaVolumen", "EfectosVolumen" }){
 			Escenas.mezclador.GetFloat(parametro, out float v);
 			s.WriteLine("mezclador " + parametro + ": " + v.ToString(CultureInfo.InvariantCulture));

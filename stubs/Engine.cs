@@ -72,12 +72,19 @@ namespace UnityEngine
             for (int i = 0, n = (int)Math.Round(seconds / FrameTime); i < n && !QuitRequested; i++) Step();
         }
 
-        // One frame: starts, FixedUpdate and physics (while time runs), Update, coroutines, destroys, scene loads.
+        // One frame: the scene load asked for in the last one, starts, FixedUpdate and physics (while time
+        // runs), Update, coroutines, destroys, async loads.
         public static void Step()
         {
             frame++;
             time += Time.deltaTime;
             realTime += FrameTime;
+            if (sceneToLoad >= 0)
+            {
+                int index = sceneToLoad;
+                sceneToLoad = -1;
+                LoadScene(index);
+            }
             foreach (MonoBehaviour b in toStart.ToList())
             {
                 if (!b.onEnableSent && !b.destroyed) continue;
@@ -100,12 +107,6 @@ namespace UnityEngine
                 DestroyNow(d.target);
             }
             foreach (AsyncOperation op in loading.ToList()) op.Advance();
-            if (sceneToLoad >= 0)
-            {
-                int index = sceneToLoad;
-                sceneToLoad = -1;
-                LoadScene(index);
-            }
         }
 
         static void Broadcast(string message)

@@ -58,7 +58,6 @@ public abstract class PruebaJuego : IDisposable
 	static void CargarEscena1(){
 		SceneManager.LoadScene(1);
 		Engine.Step();
-		Engine.Step();
 	}
 
 	// Los comandos del ejemplo, separados por ';'.
