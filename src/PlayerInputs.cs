@@ -1,7 +1,8 @@
 /*
  * Polls cross-platform axes and buttons once per physics step into public fields that
- * PlayerMovement reads. PlayerMovement clears saltoValue after a jump, and PlayerSalud zeroes the
- * axes and disables polling while the player is stunned.
+ * PlayerMovement reads. A jump press, polled every frame so none is missed, is kept in saltoValue
+ * until PlayerMovement's next physics step clears it, and PlayerSalud zeroes the axes and disables
+ * polling while the player is stunned.
  */
 using UnityEngine;
 using UnityStandardAssets.CrossPlatformInput;
@@ -17,8 +18,13 @@ public class PlayerInputs : MonoBehaviour {
 		horizontal = CrossPlatformInputManager.GetAxis("Horizontal");
 		vertical = CrossPlatformInputManager.GetAxis("Vertical");
 		fire1 = CrossPlatformInputManager.GetButton("Golpe");
-		saltoValue = CrossPlatformInputManager.GetButtonDown("Salta");
 
+	}
+
+	void Update () {
+		if (Time.timeScale > 0 && CrossPlatformInputManager.GetButtonDown("Salta")) {
+			saltoValue = true;
+		}
 	}
 
 }

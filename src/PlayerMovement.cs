@@ -83,11 +83,11 @@ public class PlayerMovement : MonoBehaviour {
 			// The impulse also carries the current horizontal velocity as force, which adds a
 			// forward push to the jump.
 			rigid.AddForce(new Vector3(rigid.velocity.x, fuerzaSalto,rigid.velocity.z), ForceMode.Impulse);
-			// Clearing the flag makes one press give one jump, even if further physics steps run
-			// before the next input poll.
-			plInput.saltoValue = false;
 			SonidoSalto();
 		}
+		// Clearing the flag each step makes one press give at most one jump, even if further
+		// physics steps run before the next input poll, and drops a press made in the air.
+		plInput.saltoValue = false;
 	}
 	void Flip(){
 		miraDerecha =!miraDerecha;

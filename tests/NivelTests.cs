@@ -107,7 +107,7 @@ public class NivelTests : PruebaJuego
 		CrossPlatformInputManager.SetAxis("Vertical", -p.x / 4f);
 		Jugar("wait 1;axis Vertical 0;axis Horizontal 1");
 		Engine.Run((p.z - 1f) / 4f);
-		Jugar("axis Horizontal 0;press Salta;hold Golpe");
+		Jugar("axis Horizontal 0;press Salta;wait 0.02;hold Golpe");
 		Assert.True(Hasta(() => villano.vidaActual < 60, 0.5f));
 		Assert.Equal(40f, villano.vidaActual);
 		Assert.Equal(3f, villano.tiempoCongelao);  // acierto 4
