@@ -47,7 +47,7 @@ public class Recoger : MonoBehaviour
 	IEnumerator RecogerFunction()
 	{
 
-			while (!iniciadaCoroutine && plInput.fire1)
+			if (!iniciadaCoroutine && plInput.fire1)
 			{
 				iniciadaCoroutine = !iniciadaCoroutine;
 				GameObject puntoAgarre = GameObject.Find("PuntoAgarrePlayer");
