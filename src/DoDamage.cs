@@ -62,8 +62,7 @@ public class DoDamage : MonoBehaviour {
 			sliderEnemigoSalud.value = enemy.vidaActual;
 			enemigoNombre.enabled = true;
 			enemigoNombre.text = enemy.nombreEnemigo;
-			int ptsMast = enemy.daPuntos;	
-			puntuacionMarcador.SumarPuntos(ptsMast);	
+			puntuacionMarcador.SumarPuntos(enemy.daPuntos);
 		}
 	}
 	/// <summary>

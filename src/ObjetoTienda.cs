@@ -160,15 +160,13 @@ public class ObjetoTienda : MonoBehaviour {
 		
 		// The prefab's scale is saved before parenting, and reapplied afterwards as the local
 		// scale so that the grip point's own scale does not distort the weapon.
-		Vector3 scal = arma.GetComponent<Transform>().localScale;
-		GameObject armaNueva = (GameObject)Instantiate(arma,puntoAgarre.transform.position,puntoAgarre.transform.rotation);
+		Vector3 escala = arma.transform.localScale;
+		GameObject armaNueva = Instantiate(arma,puntoAgarre.transform.position,puntoAgarre.transform.rotation);
 		
 		Recoger recogerScript = armaNueva.GetComponent<Recoger>();
-		int l = recogerScript .tipoArma;
-		int x = recogerScript.damageArma;
 		
 		armaNueva.transform.parent = puntoAgarre.transform;
-		armaNueva.transform.localScale = scal;
+		armaNueva.transform.localScale = escala;
 		// Kinematic mode and disabled colliders keep the held weapon from falling or acting as a
 		// pickup; the prefab needs at least two BoxColliders here.
 		armaNueva.GetComponent<Rigidbody>().isKinematic = true;
@@ -180,8 +178,8 @@ public class ObjetoTienda : MonoBehaviour {
 		// PlayerMovement's fields drive the animator and DoDamage's armed damage, so they must
 		// match the weapon that was just spawned.
 		playerMovement.estaArmado = true;
-		playerMovement.tipoArma = l;
-		playerMovement.damageArma = x;
+		playerMovement.tipoArma = recogerScript.tipoArma;
+		playerMovement.damageArma = recogerScript.damageArma;
 		Debug.Log("has enchufado este arma " + armaNueva);
 		
 		recogerScript.EnvioDeReferenciasParticulas();

@@ -96,19 +96,16 @@ public class Puntuacion : MonoBehaviour
 	
 	int CantidadEnemigos()
 	{
-		int enemigos = (nivelActual + 2);
-		return enemigos;
+		return nivelActual + 2;
 	}
 
 	int OroPremio()
 	{
-		int oroPremio = (nivelActual + 2) * 10;
-		return oroPremio;
+		return (nivelActual + 2) * 10;
 	}
 	int SaludPremio()
 	{
-		int saludPremio = (nivelActual + 2) * 2;
-		return saludPremio;
+		return (nivelActual + 2) * 2;
 	}
 
 	IEnumerator MostrarCartel(string discurso)

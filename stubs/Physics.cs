@@ -133,7 +133,7 @@ namespace UnityEngine
         static void Tell(Collider to, Collider other, string message, bool trigger)
         {
             Rigidbody body = to.attachedRigidbody, otherBody = other.attachedRigidbody;
-            object argument = trigger ? (object)other
+            object argument = trigger ? other
                 : new Collision { gameObject = otherBody != null ? otherBody.gameObject : other.gameObject };
             List<GameObject> targets = new List<GameObject> { to.gameObject };
             if (body != null && body.gameObject != to.gameObject) targets.Add(body.gameObject);
