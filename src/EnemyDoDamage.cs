@@ -21,7 +21,7 @@ public class EnemyDoDamage : MonoBehaviour
             acierto = GetComponentInParent<EnemyAttack>().acierto;
             bool impacto = true;
             SendMessageUpwards("OrejaEnemy", impacto);
-            ActualizarMarcadorEnemigo(other);
+            HerirJugador(other);
         }
         else if (other.tag != "Player")
         {
@@ -30,7 +30,7 @@ public class EnemyDoDamage : MonoBehaviour
         }
     }
 
-    private void ActualizarMarcadorEnemigo(Collider other)
+    private void HerirJugador(Collider other)
     {
         PlayerSalud playerSalud = other.GetComponentInParent<PlayerSalud>();
         if (estaArmado)

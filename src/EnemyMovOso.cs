@@ -129,8 +129,8 @@ public class EnemyMovOso : MonoBehaviour
         if (!enemyAttack.descansoPegar && !enemyAttack.estaPegando && !enemySalud.congelado)
         {
             tiempoCorre += Time.deltaTime;
-            Vector3 norma = destino - transform.position;
-            rigid.MovePosition(transform.position + norma.normalized * Time.deltaTime * speed);
+            Vector3 direccion = destino - transform.position;
+            rigid.MovePosition(transform.position + direccion.normalized * Time.deltaTime * speed);
             movimiento = 1;
             Debug.DrawLine(transform.position, destino, Color.cyan);
             if (distanciaDestino < 1 || tiempoCorre > tiempoMaxCorre)

@@ -155,8 +155,8 @@ public class EnemyMovementsGorda : MonoBehaviour
 
             tiempoTopazo += Time.deltaTime;
 
-            Vector3 normalized = dondeVa - transform.position;
-            rigid.MovePosition(transform.position + normalized.normalized * Time.deltaTime * speed);
+            Vector3 direccion = dondeVa - transform.position;
+            rigid.MovePosition(transform.position + direccion.normalized * Time.deltaTime * speed);
             anim.SetFloat("movimiento", rigid.velocity.magnitude);
             topaGorda = true;
             baileGorda = false;

@@ -145,8 +145,8 @@ public class EnemyMovementsPijo : MonoBehaviour
 
             tiempoCorre += Time.deltaTime;
 
-            Vector3 normalized = destino - transform.position;
-            rigid.MovePosition(transform.position + normalized.normalized * Time.deltaTime * speed);
+            Vector3 direccion = destino - transform.position;
+            rigid.MovePosition(transform.position + direccion.normalized * Time.deltaTime * speed);
             anim.SetFloat("movimiento", rigid.velocity.magnitude);
 
             if ((distanciaDestino < 1 || tiempoCorre > tiempoMaxCorre) && !pijoFinaliza){

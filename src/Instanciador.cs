@@ -155,11 +155,11 @@ public class Instanciador : MonoBehaviour
 
 	void InstanciasEnemigos(){
 		int i = Random.Range (1, instaciadores.Length);
-		int l = QuienQueda();
+		int tipo = QuienQueda();
 
-		if(l >= 0){
-		Instantiate (EnemigoAInstanciar[l], instaciadores[i].position, EnemigoAInstanciar[l].transform.rotation);
-		enemigosCantidad[l]--;
+		if(tipo >= 0){
+		Instantiate (EnemigoAInstanciar[tipo], instaciadores[i].position, EnemigoAInstanciar[tipo].transform.rotation);
+		enemigosCantidad[tipo]--;
 		cantidadTotal--;
 		}
 	}

@@ -24,11 +24,11 @@ public class PanelConfig : MonoBehaviour {
 	}
 
 	private void SaveEstadoMusica(){
-		float muss = ( volumenMusica.value)*( volumenMusica.value) * -0.0125f;
-		PlayerPrefs.SetFloat("MusicaVolumen",muss);
+		float musica = ( volumenMusica.value)*( volumenMusica.value) * -0.0125f;
+		PlayerPrefs.SetFloat("MusicaVolumen",musica);
 
-		float efc = ( volumenFX.value)*( volumenFX.value) * -0.0125f;
-		PlayerPrefs.SetFloat("efectosVolumen",efc);
+		float efecto = ( volumenFX.value)*( volumenFX.value) * -0.0125f;
+		PlayerPrefs.SetFloat("efectosVolumen",efecto);
 	}
 
 	void Awake () {

@@ -31,7 +31,7 @@ public class VelocidadProyectil : MonoBehaviour
 
 		if (other.gameObject.tag == "Player")
 		{
-			ActualizarMarcadorEnemigo(other);
+			HerirJugador(other);
 			Destruccion ();
 			
 		}
@@ -41,7 +41,7 @@ public class VelocidadProyectil : MonoBehaviour
 		}
 	}
 
-	void ActualizarMarcadorEnemigo(Collider other)
+	void HerirJugador(Collider other)
 	{
 		PlayerSalud playerSalud = other.GetComponentInParent<PlayerSalud>();
 
