@@ -62,7 +62,7 @@ public static class Escenas
 		CambiaPaneles paginas = Objeto("Paginas", canvas).AddComponent<CambiaPaneles>();
 		paginas.panel = new RectTransform[3];
 		paginas.luces = new RectTransform[3];
-		for(int i = 0; i < 3; i++){
+		for(int i = 0; i < paginas.panel.Length; i++){
 			paginas.panel[i] = (RectTransform)Texto("Pagina" + (i + 1), paginas.transform, "Pagina " + (i + 1)).transform;
 			paginas.luces[i] = Imagen("Luz" + (i + 1), paginas.transform).rectTransform;
 		}
@@ -134,9 +134,9 @@ public static class Escenas
 		Pausa<PauseSimple>("BotonAyuda", "PanelAyuda", "BotonCerrarAyuda", hud);
 
 		Jugador();
-		for(int i = 0; i < 7; i++){
-			float[] x = { 3, -3, 3, -3, 0, 0, 0 };
-			float[] z = { 3, 3, -3, -3, 0, 15, -15 };
+		float[] x = { 3, -3, 3, -3, 0, 0, 0 };
+		float[] z = { 3, 3, -3, -3, 0, 15, -15 };
+		for(int i = 0; i < x.Length; i++){
 			Objeto("PuntoPijo" + i, null, x[i], 0, z[i]);
 		}
 
@@ -356,7 +356,7 @@ public static class Escenas
 		compras.AddComponent<AudioSource>().clip = Clip("Caja");
 		PeticionCompra peticion = compras.AddComponent<PeticionCompra>();
 		UnityAction[] peticiones = { peticion.PeticionCompraUno, peticion.PeticionCompraDos, peticion.PeticionCompraTres, peticion.PeticionCompraCuatro };
-		for(int i = 0; i < 4; i++){
+		for(int i = 0; i < peticiones.Length; i++){
 			Boton("BotonCompra" + (i + 1), compras.transform, peticiones[i]);
 		}
 		compras.SetActive(false);

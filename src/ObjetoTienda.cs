@@ -62,7 +62,7 @@ public class ObjetoTienda : MonoBehaviour {
 		imagenPequeña.sprite = imagenArma;
 		
 		if(peredecedero){
-			imagenGrande.rectTransform.rotation = Quaternion.Euler(0,0,0);
+			imagenGrande.rectTransform.rotation = Quaternion.identity;
 		}else{
 			imagenGrande.rectTransform.rotation =  Quaternion.Euler(0,0,282);//con 270 se mete dentro de la pared
 		}

@@ -124,7 +124,7 @@ public class NivelTests : PruebaJuego
 		Assert.Empty(Enemigos());
 		Vector3[] apariciones = { new Vector3(0, 0, 6), new Vector3(2, 0, 7), new Vector3(-2, 0, 7) };
 		string[] nombres = { "Villano", "Normalon", "Gordon" };
-		for(int i = 0; i < 3; i++){
+		for(int i = 0; i < nombres.Length; i++){
 			Assert.True(Hasta(() => Enemigos().Length > i, 2.1f));
 			GameObject nuevo = Enemigos().Last();
 			Assert.Equal(nombres[i] + "(Clone)", nuevo.name);
@@ -138,7 +138,7 @@ public class NivelTests : PruebaJuego
 	public void L3_FormulaPasadoElNivel16(){
 		Nivel(17);
 		Assert.Equal("Nivel 17\n17/0", Texto("NivelText"));
-		Objeto<Instanciador>("Instanciador").tiempoInstanciados = 0.02f;
+		Objeto<Instanciador>("Instanciador").tiempoInstanciados = Engine.FrameTime;
 		Jugar("wait 3");
 		string[] nombres = { "Villano", "Malandrin", "Normalon", "Gordon", "Pijo", "Matarife" };
 		Assert.Equal(new[]{ 3, 3, 3, 3, 2, 3 }, nombres.Select(n => Enemigos().Count(e => e.name == n + "(Clone)")));
@@ -155,11 +155,11 @@ public class NivelTests : PruebaJuego
 		// El pijo corre entre los PuntoPijo, no pega y a los 10 s se va por una salida.
 		GameObject pijo = Aparece(4);
 		Vector3[] puntos = Enumerable.Range(0, 5).Select(i => GameObject.Find("PuntoPijo" + i).transform.position).ToArray();
-		bool[] visto = new bool[5];
+		bool[] visto = new bool[puntos.Length];
 		Vector3 ultima = pijo.transform.position;
 		for(int f = 0; f < 1500 && pijo; f++){
 			ultima = pijo.transform.position;
-			for(int i = 0; i < 5; i++) visto[i] |= Vector3.Distance(puntos[i], ultima) < 1f;
+			for(int i = 0; i < puntos.Length; i++) visto[i] |= Vector3.Distance(puntos[i], ultima) < 1f;
 			Engine.Step();
 		}
 		Assert.False(pijo);

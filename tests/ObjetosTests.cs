@@ -123,7 +123,7 @@ public class ObjetosTests : PruebaJuego
 		Jugar(ALaTienda + ";click BotonComprasIAP");
 		Assert.Equal("100", Texto("TextoOro"));
 		Jugar("wait 0.02");
-		for(int i = 0; i < 4; i++){
+		for(int i = 0; i < productos.Length; i++){
 			Jugar("click BotonCompra" + (i + 1));
 			Assert.Contains("OnPurchaseFailed: FAIL. Product: '" + productos[i] + "', PurchaseFailureReason: PaymentDeclined", registro);
 		}
@@ -132,7 +132,7 @@ public class ObjetosTests : PruebaJuego
 		// La prueba hace de tienda y paga cada producto.
 		int[] oro = { 4000, 10000, 20000, 30000 };
 		int total = 100;
-		for(int i = 0; i < 4; i++){
+		for(int i = 0; i < productos.Length; i++){
 			Objeto<Purchaser>("Purchaser").ProcessPurchase(new PurchaseEventArgs(new Product(productos[i], ProductType.Consumable)));
 			total += oro[i];
 			Assert.Equal(total.ToString(), Texto("TextoOro"));
