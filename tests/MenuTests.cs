@@ -1,4 +1,4 @@
-// Los trabajos del menú (escena 0), manejados con los comandos del ejemplo.
+// Pruebas del menú (escena 0), con los comandos del ejemplo.
 using System.IO;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -8,7 +8,7 @@ public class MenuTests : PruebaJuego
 {
 
 	[Fact]
-	public void M1_CargaElNivelTrasContinua(){
+	public void CargaElNivelTrasContinua(){
 		Arrancar();
 		Jugar("click BotonJugar");
 		Assert.Equal("Cargando", Texto("TextoCarga"));
@@ -28,7 +28,7 @@ public class MenuTests : PruebaJuego
 	}
 
 	[Fact]
-	public void M2_GuardaYAplicaElSonido(){
+	public void GuardaYAplicaElSonido(){
 		Arrancar();
 		Jugar("click BotonOpciones;wait 0.1;slide SliderMusica -40;slide SliderEfectos -20");
 		Assert.Equal(-20f, Mezclador("MusicaVolumen"));
@@ -46,7 +46,7 @@ public class MenuTests : PruebaJuego
 	}
 
 	[Fact]
-	public void M3_ElDialogoConfirmaOVuelve(){
+	public void ElDialogoConfirmaOVuelve(){
 		Arrancar();
 		Jugar("click BotonSalir");
 		Assert.Equal("Salir", Texto("TituloInfo"));
@@ -62,7 +62,7 @@ public class MenuTests : PruebaJuego
 	}
 
 	[Fact]
-	public void M4_BorraLaPartidaGuardada(){
+	public void BorraLaPartidaGuardada(){
 		Arrancar();
 		EstadoJuego.estadoJuego.nivel = 3;
 		EstadoJuego.estadoJuego.puntosGanados = 120;
@@ -79,7 +79,7 @@ public class MenuTests : PruebaJuego
 	}
 
 	[Fact]
-	public void M5_PasaLasPaginasDeUnaEnUna(){
+	public void PasaLasPaginasDeUnaEnUna(){
 		Arrancar();
 		Assert.Equal("Pagina1 Luz1", Pagina());
 		Jugar("click BotonAnterior");
@@ -104,7 +104,7 @@ public class MenuTests : PruebaJuego
 	}
 
 	[Fact]
-	public void M6_LosBotonesSuenan(){
+	public void LosBotonesSuenan(){
 		Arrancar();
 		Jugar("click BotonSiguiente");
 		AudioSource altavoz = Objeto<Sonidos>("BotonSiguiente").GetComponent<AudioSource>();

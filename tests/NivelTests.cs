@@ -1,4 +1,4 @@
-// Pruebas del nivel, "Escena1" (L1..L9), con los comandos del ejemplo.
+// Pruebas del nivel, "Escena1", con los comandos del ejemplo.
 using System;
 using System.Linq;
 using UnityEngine;
@@ -39,7 +39,7 @@ public class NivelTests : PruebaJuego
 	}
 
 	[Fact]
-	public void L1_MueveYSalta(){
+	public void MueveYSalta(){
 		Nivel(0);
 		Transform t = Jugador.transform;
 		AudioSource voz = Jugador.GetComponent<AudioSource>();
@@ -67,7 +67,7 @@ public class NivelTests : PruebaJuego
 	}
 
 	[Fact]
-	public void L2_GolpeaYSumaPuntos(){
+	public void GolpeaYSumaPuntos(){
 		EnemySalud villano = Aparece(0).GetComponent<EnemySalud>();
 		PlayerAttack ataque = Objeto<PlayerAttack>("Player");
 		Jugar("hold Golpe");
@@ -99,7 +99,7 @@ public class NivelTests : PruebaJuego
 	}
 
 	[Fact]
-	public void L2_GolpeEnElAireYArmado(){
+	public void GolpeEnElAireYArmado(){
 		// Un villano que se queda donde aparece.
 		EnemySalud villano = Aparece(0, v => v.GetComponent<EnemyMovement>().enabled = false).GetComponent<EnemySalud>();
 		Vector3 p = villano.transform.position;
@@ -118,7 +118,7 @@ public class NivelTests : PruebaJuego
 	}
 
 	[Fact]
-	public void L3_ApareceLaTablaDelNivel(){
+	public void ApareceLaTablaDelNivel(){
 		Nivel(3);
 		Assert.Equal("Nivel 3\n3/0", Texto("NivelText"));
 		Assert.Empty(Enemigos());
@@ -135,7 +135,7 @@ public class NivelTests : PruebaJuego
 	}
 
 	[Fact]
-	public void L3_FormulaPasadoElNivel16(){
+	public void FormulaPasadoElNivel16(){
 		Nivel(17);
 		Assert.Equal("Nivel 17\n17/0", Texto("NivelText"));
 		Objeto<Instanciador>("Instanciador").tiempoInstanciados = Engine.FrameTime;
@@ -145,7 +145,7 @@ public class NivelTests : PruebaJuego
 	}
 
 	[Fact]
-	public void L4_CadaEnemigoSeMueve(){
+	public void CadaEnemigoSeMueve(){
 		// Los que pelean se acercan y pegan al jugador quieto.
 		foreach(int k in new[]{ 0, 1, 2, 3, 5 }){
 			GameObject enemigo = Aparece(k);
@@ -171,13 +171,13 @@ public class NivelTests : PruebaJuego
 	}
 
 	[Fact]
-	public void L4_PijoHeridoSeVaAntes(){
+	public void PijoHeridoSeVaAntes(){
 		Aparece(4, p => p.GetComponent<EnemySalud>().vidaInicial = 15);  // ya por debajo de 20
 		Assert.True(Hasta(() => Enemigos().Length == 0, 9.5f));
 	}
 
 	[Fact]
-	public void L5_GolpeEnemigoYDerribo(){
+	public void GolpeEnemigoYDerribo(){
 		Nivel(5);
 		PlayerInputs entradas = Objeto<PlayerInputs>("Player");
 		Assert.True(Hasta(() => Salud.vidaActual < 100, 10));
@@ -201,7 +201,7 @@ public class NivelTests : PruebaJuego
 	}
 
 	[Fact]
-	public void L6_CorazonDelMatarife(){
+	public void CorazonDelMatarife(){
 		EnemyAttack matarife = Aparece(5).GetComponent<EnemyAttack>();
 		VelocidadProyectil Lanza(){
 			matarife.ataca = true;
@@ -225,7 +225,7 @@ public class NivelTests : PruebaJuego
 	}
 
 	[Fact]
-	public void L7_MuerteYRepetirNivel(){
+	public void MuerteYRepetirNivel(){
 		Nivel(2, 40);
 		Contador contador = new GameObject("Contador").AddComponent<Contador>();
 		NotificationCenter.DefaultCenter().AddObserver(contador, "PersonajeMuerto");
@@ -246,7 +246,7 @@ public class NivelTests : PruebaJuego
 	}
 
 	[Fact]
-	public void L8_SuperaNivelYPasaAlSiguiente(){
+	public void SuperaNivelYPasaAlSiguiente(){
 		EnemySalud villano = Aparece(0).GetComponent<EnemySalud>();
 		Jugar("hold Golpe");
 		Assert.True(Hasta(() => villano.muerto, 10));
@@ -267,7 +267,7 @@ public class NivelTests : PruebaJuego
 	}
 
 	[Fact]
-	public void L9_CamaraSigueAlJugador(){
+	public void CamaraSigueAlJugador(){
 		Nivel(0);
 		Transform camara = Objeto<CamaraSeguimiento>("Main Camera").transform;
 		Jugar("axis Horizontal -1;wait 0.4");

@@ -1,4 +1,4 @@
-// L10–L15: monedas, armas, tienda, compras IAP, pausa y partida guardada, por las escenas del ejemplo.
+// Pruebas de monedas, armas, tienda, compras IAP, pausa y partida guardada, por las escenas del ejemplo.
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -26,7 +26,7 @@ public class ObjetosTests : PruebaJuego
 	}
 
 	[Fact]
-	public void L10_RecogeMoneda(){
+	public void RecogeMoneda(){
 		Nivel();
 		AudioSource altavoz = Objeto<AudioControl>("Player").altavoz;
 		// La moneda está en z = 2: se toca a los 0.35 s, antes de que llegue el villano.
@@ -45,7 +45,7 @@ public class ObjetosTests : PruebaJuego
 	}
 
 	[Fact]
-	public void L11_RecogeArmaDelSuelo(){
+	public void RecogeArmaDelSuelo(){
 		// Con la espada de la tienda en la mano, vuelve sobre el bate (z = -3); todo antes de que llegue el villano.
 		Nivel(0, 50);
 		Jugar(ALaTienda + ";click BotonEspada;click BotonComprar;click BotonSalirTienda;axis Horizontal 1;wait 1.1;axis Horizontal 0");
@@ -71,7 +71,7 @@ public class ObjetosTests : PruebaJuego
 	}
 
 	[Fact]
-	public void L12_Tienda(){
+	public void Tienda(){
 		Nivel(0, 90);
 		Jugar(ALaTienda + ";click BotonEspada");
 		Assert.Equal(new[]{ "Espada", "Descripcion de Espada", "40", "0", "Comprar" },
@@ -102,7 +102,7 @@ public class ObjetosTests : PruebaJuego
 	}
 
 	[Fact]
-	public void L12_CompraConArmaEnLaMano(){
+	public void CompraConArmaEnLaMano(){
 		// Con el bate recogido de camino: la poción no lo toca, la espada lo sustituye.
 		Nivel(0, 70);
 		Jugar("axis Horizontal -1;wait 0.7;axis Horizontal 0;hold Golpe;wait 0.1;release Golpe;wait 0.5");
@@ -118,7 +118,7 @@ public class ObjetosTests : PruebaJuego
 	}
 
 	[Fact]
-	public void L13_ComprasIAP(){
+	public void ComprasIAP(){
 		Nivel(0, 100);
 		Jugar(ALaTienda + ";click BotonComprasIAP");
 		Assert.Equal("100", Texto("TextoOro"));
@@ -144,7 +144,7 @@ public class ObjetosTests : PruebaJuego
 	}
 
 	[Fact]
-	public void L14_Pausa(){
+	public void Pausa(){
 		Nivel();
 		PlayerPrefs.SetFloat("MusicaVolumen", -20f);
 		PlayerPrefs.SetFloat("efectosVolumen", -5f);
@@ -177,7 +177,7 @@ public class ObjetosTests : PruebaJuego
 	}
 
 	[Fact]
-	public void L15_PartidaGuardada(){
+	public void PartidaGuardada(){
 		// La compra de la espada guarda el nivel, los puntos que quedan y el desbloqueo.
 		Nivel(3, 60);
 		Jugar(ALaTienda + ";click BotonEspada;click BotonComprar");
